@@ -48,6 +48,8 @@ namespace Phrogger
         public Game1()
         {
             graphics = new GraphicsDeviceManager(this);
+            graphics.PreferredBackBufferWidth = 800;
+            graphics.PreferredBackBufferHeight = 600;
             Content.RootDirectory = "Content";
 
             // The game always begins at level 1 on the start screen (inMenu = 1), so gameplay only
@@ -209,7 +211,7 @@ namespace Phrogger
                 graphics.GraphicsDevice.Clear(Color.White);
 
                 // Draw the menu.
-                spriteBatch.Begin(SpriteBlendMode.AlphaBlend);
+                spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend);
 
                 Menu.Draw(spriteBatch);
 
@@ -226,7 +228,7 @@ namespace Phrogger
                     graphics.GraphicsDevice.Clear(new Color(224, 80, 0));
 
                     // Draw the death message.
-                    spriteBatch.Begin(SpriteBlendMode.AlphaBlend);
+                    spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend);
                     spriteBatch.Draw(txGameOver, new Vector2(272, 344), Color.White);
                     spriteBatch.End();
 
@@ -240,7 +242,7 @@ namespace Phrogger
 
                     // Items are drawn in this order: map, rafts, enemies, player. Later draws land
                     // on top, so the player is drawn above rafts and traffic.
-                    spriteBatch.Begin(SpriteBlendMode.AlphaBlend);
+                    spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend);
 
                     // Draw the map.
                     CurrentMap.Draw(spriteBatch);
