@@ -110,11 +110,12 @@ namespace Phrogger
         }
 
         /// <summary>
-        /// The state of the tile under a pixel, off the map is a barrier.
+        /// The state of the tile under a pixel, off the map is a barrier. So is every tile once the
+        /// last level is won, for the rest of that update.
         /// </summary>
         public static byte GetStateFromPosition(Point Position)
         {
-            if (Position.X < 0 || Position.Y < 0 || Position.X >= 800 || Position.Y >= 600)
+            if (Position.X < 0 || Position.Y < 0 || Position.X >= 800 || Position.Y >= 600 || CurrentLevel > LevelCount())
                 return (byte)TileState.Barrier;
             return (byte)(Maps[CurrentLevel - 1][Position.Y / 40][Position.X / 40] - '0');
         }

@@ -83,7 +83,11 @@ public class LevelTests : GameTest
     public void GoalWinsTheLevel()
     {
         StartLevel(2);
-        Walk(Link.LinkDirection.Droite, () => Game.inMenu != 0);
+        // Through the teleports, up to the goal at x 720; then the last steps in play, with an enemy about.
+        Walk(Link.LinkDirection.Droite, () => Player.GetPosition().X >= 715);
+        Frame(2);
+        Hold(Keys.Right);
+        FrameUntil(() => Game.inMenu != 0);
         Assert.Equal(3, Levels.CurrentLevel);
         Assert.Equal(3, Game.inMenu);
     }
