@@ -174,9 +174,10 @@ namespace Phrogger
                 else
                 {
                     // We're game over, in 1.5 seconds, we can restart the game with any button.
-                    if ((GameOverTime + 1500) < DateTime.Now.TimeOfDay.TotalMilliseconds)
+                    if ((GameOverTime + 1500) < DateTime.Now.TimeOfDay.TotalMilliseconds || GameOverTime > DateTime.Now.TimeOfDay.TotalMilliseconds)
                     {
-                        // Restart is accepted only once 1500 ms have passed since GameOverTime.
+                        // Restart is accepted only once 1500 ms have passed since GameOverTime, or
+                        // once the time of day has wrapped at midnight.
                         // With GameOverTime = 60000, the first frame that can restart is after
                         // 61500. Any pressed key counts.
                         if (Keyboard.GetState().GetPressedKeys().GetLength(0) > 0)
@@ -290,7 +291,7 @@ namespace Phrogger
             // This busy-waits for one second on the game thread, so no Update or Draw runs during
             // that time and the screen stays frozen on the collision frame.
             int Now = (int)DateTime.Now.TimeOfDay.TotalMilliseconds;
-            while ((Now + 1000) > DateTime.Now.TimeOfDay.TotalMilliseconds) ; // Wait for a second.
+            while ((Now + 1000) > DateTime.Now.TimeOfDay.TotalMilliseconds && Now <= DateTime.Now.TimeOfDay.TotalMilliseconds) ; // Wait for a second.
 
             // We're lost, game over.
             GameOverTime = (int)DateTime.Now.TimeOfDay.TotalMilliseconds;
@@ -307,7 +308,7 @@ namespace Phrogger
             Levels.LevelEndTime = DateTime.Now;
 
             int Now = (int)DateTime.Now.TimeOfDay.TotalMilliseconds;
-            while ((Now + 1000) > DateTime.Now.TimeOfDay.TotalMilliseconds) ; // Wait for a second.
+            while ((Now + 1000) > DateTime.Now.TimeOfDay.TotalMilliseconds && Now <= DateTime.Now.TimeOfDay.TotalMilliseconds) ; // Wait for a second.
 
             // We won.
             Levels.CurrentLevel++;
@@ -332,6 +333,7 @@ namespace Phrogger
         public void StartLevel()
         {
             Player.Initialize();
+            spriteBatch.Dispose();
             // LoadContent rebuilds the map, player, enemy and raft lists from Levels.CurrentLevel,
             // replacing the objects of the previous level.
             LoadContent();

@@ -25,6 +25,7 @@ namespace Phrogger
 		private Radeau RadeauCourant; // Radeau actuel si on est dessus
 		private int DebutAnimation;
 		private int PositionAnimation;
+		private bool Carried; // Whether the raft has carried Link yet this frame.
 
 		public Link(Microsoft.Xna.Framework.Game game)
 			: base(game)
@@ -48,6 +49,7 @@ namespace Phrogger
 		public override void Update(GameTime gameTime)
 		{
 			bool move = false;
+			Carried = false;
 			// All four keys are tested in turn, so two held keys move diagonally, and move ends up
 			// holding the result of the last key pressed.
 			if (Keyboard.GetState().IsKeyDown(Keys.Left)) move = this.Move(LinkDirection.Gauche);
@@ -92,7 +94,7 @@ namespace Phrogger
 			// Advances one animation frame when more than 35 ms have passed since the last one, so
 			// the walk cycle runs at a fixed rate whatever the frame rate; DebutAnimation stays 0
 			// until the first move.
-			if (DebutAnimation != 0 && PositionAnimation + 35 < DateTime.Now.TimeOfDay.TotalMilliseconds)
+			if (DebutAnimation != 0 && (PositionAnimation + 35 < DateTime.Now.TimeOfDay.TotalMilliseconds || PositionAnimation > DateTime.Now.TimeOfDay.TotalMilliseconds))
 			{
 				SpriteIndex += 1;
 				PositionAnimation = (int)DateTime.Now.TimeOfDay.TotalMilliseconds;
@@ -152,9 +154,10 @@ namespace Phrogger
 				else
 				{
 					// The raft carries Link by its own speed along its direction, as long as it is
-					// not waiting.
-					if (!RadeauCourant.isWaiting())
+					// not waiting, once a frame.
+					if (!RadeauCourant.isWaiting() && !Carried)
 					{
+						Carried = true;
 						switch (RadeauCourant.GetDirection())
 						{
 							case 0:
@@ -173,7 +176,7 @@ namespace Phrogger
 					}
 				}
 			}
-			else if (state == 5)
+			else if (state == 5 && game.inMenu == 0) // Only the first move onto the goal in a frame wins.
 			{
 				game.DoWin();
 			}

@@ -49,8 +49,8 @@ namespace Phrogger
             {
                 Int32 time2 = (int) DateTime.Now.TimeOfDay.TotalMilliseconds;
                 // The pause is measured in wall-clock milliseconds, not game time, and lasts just
-                // over 1000 ms.
-                if (startWaitTime+1000 < time2)
+                // over 1000 ms, or ends when the time of day wraps at midnight.
+                if (startWaitTime+1000 < time2 || time2 < startWaitTime)
                     waiting = false;
                 else
                     return;

@@ -82,6 +82,17 @@ public class LevelTests : GameTest
     [Fact]
     public void GoalWinsTheLevel()
     {
+        // Over the raft to the goal at x 720 of level 1, stepping onto it with two arrows held: one level is won.
+        StartLevel(1);
+        Walk(Link.LinkDirection.Droite, () => Player.GetPosition().X >= 314);
+        Frame();
+        Walk(Link.LinkDirection.Droite, () => Player.GetPosition().X >= 320);
+        FrameUntil(() => GameOver || Player.GetPosition().X >= 407);
+        Walk(Link.LinkDirection.Droite, () => GameOver || Player.GetPosition().X >= 715);
+        Hold(Keys.Right, Keys.Down);
+        FrameUntil(() => Game.inMenu != 0);
+        Assert.Equal(2, Levels.CurrentLevel);
+
         StartLevel(2);
         // Through the teleports, up to the goal at x 720; then the last steps in play, with an enemy about.
         Walk(Link.LinkDirection.Droite, () => Player.GetPosition().X >= 715);
