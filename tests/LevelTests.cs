@@ -52,8 +52,8 @@ public class LevelTests : GameTest
         Assert.Equal(start, Player.GetPosition());
     }
 
-    [Fact]
-    public void RaftCarriesLinkOverWater()
+    /// <summary>Starts level 1 and walks Link over the river on the raft, then on to x (or until he loses).</summary>
+    private void CrossTheRiverOfLevel1(int x)
     {
         StartLevel(1);
         // The raft waits at the left bank of the river (x 320 to 439); Link steps on it.
@@ -61,7 +61,13 @@ public class LevelTests : GameTest
         Frame();
         Walk(Link.LinkDirection.Droite, () => Player.GetPosition().X >= 320);
         FrameUntil(() => GameOver || Player.GetPosition().X >= 407);
-        Walk(Link.LinkDirection.Droite, () => GameOver || Player.GetPosition().X >= 440);
+        Walk(Link.LinkDirection.Droite, () => GameOver || Player.GetPosition().X >= x);
+    }
+
+    [Fact]
+    public void RaftCarriesLinkOverWater()
+    {
+        CrossTheRiverOfLevel1(440);
 
         Assert.False(GameOver);
         Assert.Equal(new Point(440, 300), Player.GetPosition());
@@ -83,12 +89,7 @@ public class LevelTests : GameTest
     public void GoalWinsTheLevel()
     {
         // Over the raft to the goal at x 720 of level 1, stepping onto it with two arrows held: one level is won.
-        StartLevel(1);
-        Walk(Link.LinkDirection.Droite, () => Player.GetPosition().X >= 314);
-        Frame();
-        Walk(Link.LinkDirection.Droite, () => Player.GetPosition().X >= 320);
-        FrameUntil(() => GameOver || Player.GetPosition().X >= 407);
-        Walk(Link.LinkDirection.Droite, () => GameOver || Player.GetPosition().X >= 715);
+        CrossTheRiverOfLevel1(715);
         Hold(Keys.Right, Keys.Down);
         FrameUntil(() => Game.inMenu != 0);
         Assert.Equal(2, Levels.CurrentLevel);
