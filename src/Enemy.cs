@@ -17,7 +17,7 @@ namespace Phrogger
         private Texture2D Texture;
         private double nextSendTime;
         public Enemy(Game1 game, int EnemyType, Point InitialPosition, int InitialDirection, int Speed)
-            : base((Game)game)
+            : base(game)
         {
             this.game = game;
             this.Type = EnemyType;

@@ -21,7 +21,7 @@ namespace Phrogger
         private bool waiting;
         private int startWaitTime;
         public Radeau(Game1 game,Point InitialPosition,int InitialDirection,int Speed)
-            : base((Game)game)
+            : base(game)
         {
             this.game = game;
             this.Speed = Speed;
