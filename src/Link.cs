@@ -84,7 +84,7 @@ namespace Phrogger
 		/// <returns>True si le sprite a bougé, sinon False</returns>
 		public bool Move(LinkDirection Dir)
 		{
-			bool a = false;
+			bool moved = false;
 			if (Dir != LinkDirection.Aucun && SpriteIndex == 0)
 			{
 				DebutAnimation = (int)DateTime.Now.TimeOfDay.TotalMilliseconds;
@@ -111,22 +111,22 @@ namespace Phrogger
 					// CanMove gives 0 when the shifted hitbox would collide, so the sprite faces
 					// the new way but stays where it is.
 					Position.Y -= CanMove(Speed, Dir);
-					a = true;
+					moved = true;
 					break;
 				case LinkDirection.Bas:
 					SpriteDirection = 1;
 					Position.Y += CanMove(Speed, Dir);
-					a = true;
+					moved = true;
 					break;
 				case LinkDirection.Gauche:
 					SpriteDirection = 2;
 					Position.X -= CanMove(Speed, Dir);
-					a = true;
+					moved = true;
 					break;
 				case LinkDirection.Droite:
 					SpriteDirection = 3;
 					Position.X += CanMove(Speed, Dir);
-					a = true;
+					moved = true;
 					break;
 				case LinkDirection.Aucun:
 					SpriteIndex = 0;
@@ -181,7 +181,7 @@ namespace Phrogger
 				game.DoWin();
 			}
 
-			return a;
+			return moved;
 		}
 
 		public int CanMove(int sp, LinkDirection Dir)

@@ -47,10 +47,10 @@ namespace Phrogger
         {
             if (waiting)
             {
-                Int32 time2 = (int) DateTime.Now.TimeOfDay.TotalMilliseconds;
+                Int32 currentTime = (int) DateTime.Now.TimeOfDay.TotalMilliseconds;
                 // The pause is measured in wall-clock milliseconds, not game time, and lasts just
                 // over 1000 ms, or ends when the time of day wraps at midnight.
-                if (startWaitTime+1000 < time2 || time2 < startWaitTime)
+                if (startWaitTime+1000 < currentTime || currentTime < startWaitTime)
                     waiting = false;
                 else
                     return;
