@@ -186,10 +186,9 @@ namespace Phrogger
 
 		public int CanMove(int sp, LinkDirection Dir)
 		{
-			Map actualMap = game.GetCurrentMap();
 			// The hitbox is tested at the position after moving sp pixels; a move is either taken
 			// whole or not at all.
-			if (actualMap.PositionCollides(GetRect(true, Dir, sp), false)) return 0;
+			if (game.GetCurrentMap().PositionCollides(GetRect(true, Dir, sp), false)) return 0;
 			return sp;
 
 		}
