@@ -144,7 +144,7 @@ namespace Phrogger
 				Levels.LastTeleport.X = -1;
 				Levels.LastTeleport.Y = -1;
 			}
-			if (state == 2)
+			if (state == (byte)TileState.Water)
 			{
 				// Standing on water without a raft loses the level.
 				if (RadeauCourant == null)

@@ -59,11 +59,11 @@ namespace Phrogger
             if (DirectionIndex < 2)
             {
                 Position.X += (DirectionIndex==0?-1:1) * Speed;
-                // Any tile other than state 2 under either horizontal edge (x and x+32, the drawn
+                // Any tile other than water under either horizontal edge (x and x+32, the drawn
                 // width) reverses the raft. The position is not rolled back, so the next move
                 // starts from the blocked spot.
-                if(Levels.GetStateFromPosition(new Point(Position.X,Position.Y))!=2 || //Left obstacle
-                    Levels.GetStateFromPosition(new Point(Position.X+32, Position.Y)) != 2)
+                if(Levels.GetStateFromPosition(new Point(Position.X,Position.Y)) != (byte)TileState.Water || //Left obstacle
+                    Levels.GetStateFromPosition(new Point(Position.X+32, Position.Y)) != (byte)TileState.Water)
                 { 
                     // Right obstacle
                     DirectionIndex = DirectionIndex == 0 ? 1 : 0;
@@ -75,8 +75,8 @@ namespace Phrogger
             {
                 Position.Y += (DirectionIndex == 2 ? -1 : 1) * Speed;
                 // The bottom probe uses y+35, the drawn height.
-                if (Levels.GetStateFromPosition(new Point(Position.X, Position.Y)) != 2 || //Top obstacle
-                    Levels.GetStateFromPosition(new Point(Position.X, Position.Y + 35)) != 2)
+                if (Levels.GetStateFromPosition(new Point(Position.X, Position.Y)) != (byte)TileState.Water || //Top obstacle
+                    Levels.GetStateFromPosition(new Point(Position.X, Position.Y + 35)) != (byte)TileState.Water)
                 {
                     // Bottom obstacle
                     DirectionIndex = DirectionIndex == 2 ? 3 : 2;
